@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityStandardAssets.Utility;
 using UnityEngine.UI;
-using UnityEngine.Advertisements;
 using System;
 
 public class GameManager : MonoBehaviour {
