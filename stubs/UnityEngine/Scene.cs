@@ -184,7 +184,7 @@ namespace UnityEngine
 			public string name;
 			public IEnumerator body;
 			public int frame;
-			public float until;
+			public double until;
 			public bool stopped;
 		}
 
@@ -198,13 +198,13 @@ namespace UnityEngine
 		{
 			frameCount++;
 			Time.deltaTime = seconds;
-			Time.time += seconds;
+			Time.now += seconds;
 			foreach (MonoBehaviour b in Behaviours())
 				if (!b.started) { b.started = true; Call(b, "Start"); }
 			foreach (MonoBehaviour b in Behaviours()) Call(b, "FixedUpdate");
 			foreach (MonoBehaviour b in Behaviours()) Call(b, "Update");
 			foreach (Routine r in routines.ToArray())
-				if (!r.stopped && frameCount > r.frame && Time.time + 0.0001f >= r.until) Step(r);
+				if (!r.stopped && frameCount > r.frame && Time.now + 0.00001 >= r.until) Step(r);
 			foreach (MonoBehaviour b in Behaviours()) Call(b, "LateUpdate");
 		}
 
@@ -240,7 +240,7 @@ namespace UnityEngine
 			if (!more || r.stopped) { routines.Remove(r); return; }
 			r.frame = frameCount;
 			WaitForSeconds wait = r.body.Current as WaitForSeconds;
-			r.until = wait == null ? 0f : Time.time + wait.seconds;
+			r.until = wait == null ? 0.0 : Time.now + wait.seconds;
 		}
 	}
 }
