@@ -15,7 +15,10 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object
 		{
 			foreach (GameObject go in Engine.objects)
-				if (go.activeInHierarchy && go.GetComponent<T>() != null) return go.GetComponent<T>();
+			{
+				T found = go.activeInHierarchy ? go.GetComponent<T>() : null;
+				if (found != null) return found;
+			}
 			return null;
 		}
 
@@ -78,7 +81,7 @@ namespace UnityEngine
 		public static GameObject Find(string name)
 		{
 			string[] path = name.Split('/', 2);
-			foreach (GameObject go in Engine.objects.ToArray())
+			foreach (GameObject go in Engine.objects)
 			{
 				if (go.name != path[0] || !go.activeInHierarchy || (path.Length > 1 && go.transform.parent != null)) continue;
 				GameObject found = path.Length == 1 ? go : go.transform.Find(path[1])?.gameObject;
@@ -211,7 +214,7 @@ namespace UnityEngine
 		static List<MonoBehaviour> Behaviours()
 		{
 			List<MonoBehaviour> found = new List<MonoBehaviour>();
-			foreach (GameObject go in objects.ToArray())
+			foreach (GameObject go in objects)
 				foreach (Component c in go.components)
 					if (c is MonoBehaviour b && b.enabled && go.activeInHierarchy) found.Add(b);
 			return found;
