@@ -203,7 +203,7 @@ namespace UnityEngine
 			Time.deltaTime = seconds;
 			Time.now += seconds;
 			foreach (MonoBehaviour b in Behaviours())
-				if (!b.started) { b.started = true; Call(b, "Start"); }
+				if (!b.started && Live(b)) { b.started = true; Call(b, "Start"); }
 			foreach (MonoBehaviour b in Behaviours()) Call(b, "FixedUpdate");
 			foreach (MonoBehaviour b in Behaviours()) Call(b, "Update");
 			foreach (Routine r in routines.ToArray())
@@ -211,19 +211,23 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours()) Call(b, "LateUpdate");
 		}
 
+		// A snapshot of the scene's behaviours; each is checked again when its turn comes, since an
+		// earlier callback may switch it off.
 		static List<MonoBehaviour> Behaviours()
 		{
 			List<MonoBehaviour> found = new List<MonoBehaviour>();
 			foreach (GameObject go in objects)
 				foreach (Component c in go.components)
-					if (c is MonoBehaviour b && b.enabled && go.activeInHierarchy) found.Add(b);
+					if (c is MonoBehaviour b) found.Add(b);
 			return found;
 		}
+
+		static bool Live(MonoBehaviour b) { return b.enabled && b.gameObject.activeInHierarchy; }
 
 		static void Call(MonoBehaviour b, string method)
 		{
 			MethodInfo m = b.GetType().GetMethod(method, Flags, Type.EmptyTypes);
-			if (m == null || !b.enabled || !b.gameObject.activeInHierarchy) return;
+			if (m == null || !Live(b)) return;
 			try { m.Invoke(b, null); }
 			catch (TargetInvocationException e) { Console.WriteLine(e.InnerException); }
 		}
