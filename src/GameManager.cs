@@ -26,6 +26,7 @@ public class GameManager : MonoBehaviour {
 	private bool gameStarted;
 
 	private int camNumber=0;
+	private bool camMoving;
 	
 	void Start(){        
 		Screen.SetResolution(1024, 768, true);
@@ -87,6 +88,9 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void ChangeForkliftCams(){
+		// A press while the camera still slides is ignored, so two slides never share one camera.
+		if(camMoving) return;
+		camMoving=true;
 		StartCoroutine("MoveToPosition", forkliftCams[camNumber].gameObject);
 	}
 
@@ -146,6 +150,7 @@ public class GameManager : MonoBehaviour {
 		}
 		forkliftCams[camNumber].enabled=true;
 		forkliftCams[camNumber].gameObject.GetComponent<AudioListener>().enabled=true;
+		camMoving=false;
 	}
 
 	public void SwitchToTruck(){
@@ -215,7 +220,7 @@ public class GameManager : MonoBehaviour {
 		AudioClip successClip = Resources.Load<AudioClip>("Audio/success");
 		gameObject.GetComponent<AudioSource>().PlayOneShot(successClip);
 		// The check uses ==, so extra calls past the target do not complete the level again.
-		if(noOfObjectivesDone==noOfObjectivesInLevel){
+		if(!gameEnded && noOfObjectivesDone==noOfObjectivesInLevel){
 			//Load Next Scene
 			LevelComplete_Direct(2);
 		}

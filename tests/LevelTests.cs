@@ -70,12 +70,14 @@ public class LevelTests : SceneTest
 		Camera[] cams = gm.forkliftCams;
 		gm.ChangeForkliftCams();
 		Run(0.8f);
+		gm.ChangeForkliftCams();
 		Assert.InRange(cams[0].transform.position.x, 1f, 9f);
 		Assert.False(cams[0].GetComponent<SmoothFollow>().enabled);
 		Run(0.8f);
 		Assert.Equal(0f, cams[0].transform.position.x);
 		Assert.False(cams[0].enabled || cams[0].GetComponent<AudioListener>().enabled);
 		Assert.True(cams[1].enabled && cams[1].GetComponent<AudioListener>().enabled);
+		Assert.Equal(10f, cams[1].transform.position.x);
 	}
 
 	[Fact]
@@ -174,8 +176,10 @@ public class LevelTests : SceneTest
 		gm.LogDropped();
 		gm.TruckFell();
 		gm.BarrelDropped();
+		for (int i = 0; i < 3; i++) gm.AnotherObjectiveDone();
 		Run(2.1f);
 		AssertFailed("You dropped a log!");
+		Assert.False(gm.uicontroller.levelCompletePanel.activeSelf);
 	}
 
 	[Fact]
