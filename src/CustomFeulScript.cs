@@ -49,8 +49,8 @@ public class CustomFeulScript : MonoBehaviour
             // each second.
             if (feul <= 20f){
                 feulSlider.transform.Find("PetrolLogo").gameObject.SetActive(!feulSlider.transform.Find("PetrolLogo").gameObject.activeInHierarchy);
-                var hitSFX = Resources.Load<AudioClip>("Audio/PetrolLow");
-            gameObject.GetComponent<AudioSource>().PlayOneShot(hitSFX);
+                var petrolLowSFX = Resources.Load<AudioClip>("Audio/PetrolLow");
+            gameObject.GetComponent<AudioSource>().PlayOneShot(petrolLowSFX);
             }
             else
             {
