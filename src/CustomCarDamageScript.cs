@@ -46,7 +46,7 @@ public class CustomCarDamageScript : MonoBehaviour {
                     // Hits below 4 m/s cost nothing; at 10 m/s a hit costs 3 to 5 health.
                     if (Mathf.Abs(magnitudeSpeed) >= 4f){
                         carHealth -= Random.Range(0.3f, 0.5f) * Mathf.Abs(magnitudeSpeed);
-                        healthSlider.value = carHealth;;    
+                        healthSlider.value = carHealth;    
                     }
                 }
             
