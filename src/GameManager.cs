@@ -83,8 +83,7 @@ public class GameManager : MonoBehaviour {
 		int minutes = (int)Mathf.Floor(currentTimeValue / 60);
 		int seconds = (int)currentTimeValue % 60;
 
-		string formattedTime = string.Format("{0:0}:{1:00}", minutes, seconds);
-		return formattedTime;
+		return string.Format("{0:0}:{1:00}", minutes, seconds);
 	}
 
 	public void ChangeForkliftCams(){
